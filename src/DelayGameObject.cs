@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Declares no members, so attaching it adds no behaviour.
+/// </summary>
+public class DelayGameObject : MonoBehaviour
+{
+
+
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Singleton with no members.
+/// </summary>
+public class SliderIndicator : SingeltonBase<SliderIndicator>
+{
+
+}
