@@ -452,7 +452,7 @@ public class Mission : MonoBehaviour {
 		GameObject.FindWithTag("Hud").GetComponent<HudControl>().ShowAlertSprite();
 		SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.LIONATTACKBG);
 		//Change to run
-		if (MissionManager.currentMission.ActionPoseOnFire == OnFireActionPose.False) {
+		if (MissionManager.currentMission.ActionPoseOnFire == OnFireActionPose.RUN) {
 
 			foreach (GameObject character in charactersInLevel) {
 				try {

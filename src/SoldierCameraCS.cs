@@ -20,8 +20,8 @@ public class SoldierCameraCS : MonoBehaviour {
 	// Use this for initialization
 	void Start ()
 	{
-		// The rain coroutine starts only when IsRainingInMission is false.
-		if(MissionManager.currentMission.IsRainingInMission==false)
+		// The rain coroutine starts only in a raining mission.
+		if(MissionManager.currentMission.IsRainingInMission==MissionController.IsRainingInMission.YES)
 			StartCoroutine(WaitBeforeRain());
 		MissionManager.currentMission.toggleAimSensitivity(false);
 	}

@@ -28,4 +28,12 @@ namespace AnimationController {
         SOLDIER,
         ANIMAL
     }
+
+    public enum Direction
+    {
+        FORWARD,
+        BACKWARD,
+        LEFT,
+        RIGHT
+    }
 }

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+// The bank screen is not in this code; only its flags, which other screens set and clear, are.
+public class BankScreenEventListner : MonoBehaviour
+{
+    public static bool isStateSet;
+    public static bool showObjectiveScreen;
+}

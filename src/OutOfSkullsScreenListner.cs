@@ -1,0 +1,8 @@
+using UnityEngine;
+
+// The out-of-skulls screen is not in this code; only its flags, which the missions screen sets, are.
+public class OutOfSkullsScreenListner : MonoBehaviour
+{
+    public static bool callFromMission;
+    public static bool callFromStore;
+}
