@@ -12,7 +12,7 @@ public static class HostGame
     static readonly string[] screenTags = { "MainMenu", "MissionsScreen", "settings", "RefillEnergy", "LevelUpScreen",
                                             "LockedMissionScreen", "StoreMenu", "ObjectiveScreen", "Hud" };
 
-    public const string Help = "commands: tap NAME | select VALUE | slide VALUE | aim NAME [PART] | key K | wait SECONDS | show | quit";
+    public const string Help = "commands (# starts a comment): tap NAME | select VALUE | slide VALUE | aim NAME [PART] | key K | wait SECONDS | show | quit";
 
     public static void Boot(string dataPath)
     {
@@ -43,7 +43,7 @@ public static class HostGame
     public static bool Execute(string line)
     {
         string[] words = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-        if (words.Length == 0)
+        if (words.Length == 0 || words[0].StartsWith("#"))
         {
             return true;
         }
@@ -173,18 +173,43 @@ public static class HostGame
         return nearest;
     }
 
+    static string Played(AudioSource source)
+    {
+        return (source.lastPlayed ?? "-") + (source.mute ? " (muted)" : "");
+    }
+
     static void Show()
     {
         int level = Application.loadedLevel;
-        string scene = level >= 0 && level < sceneNames.Length ? sceneNames[level] : level.ToString();
-        string line = "scene: " + scene + "  state: " + GameManager.Instance.GetCurrentGameState() + "  mission: " + UserPrefs.currentMissionNo;
+        string line = "scene: " + sceneNames[level] + "  state: " + GameManager.Instance.GetCurrentGameState() + "  mission: " + UserPrefs.currentMissionNo;
         if (level == 1 && !ReferenceEquals(MissionManager.currentMission, null))
         {
-            line += "  kills: " + MissionManager.currentMission.enemyKilled + "/" + MissionManager.currentMission.TotalEnemiesToKill;
+            line += "  kills: " + MissionManager.currentMission.enemyKilled + "/" + MissionManager.currentMission.TotalEnemiesToKill
+                    + "  escaped: " + MissionManager.currentMission.numberOfEnemiesReachedDestination;
         }
         Console.WriteLine(line);
         Console.WriteLine("purse: cash " + UserPrefs.totalCash + "  skulls " + UserPrefs.totalSkulls + "  energy " + UserPrefs.userEnergy
                           + "  level " + UserPrefs.levelNo + " (" + UserPrefs.levelTitle + ")  xp " + UserPrefs.totalXp);
+        // GameManager keeps two sources: sounds first, then music.
+        AudioSource[] sources = GameManager.Instance.GetComponentsInChildren<AudioSource>();
+        line = "sound: " + Played(sources[0]) + "  music: " + Played(sources[1]);
+        if (Camera.main != null && Camera.main.GetComponent<SoldierCameraCS>().rain.isPlaying)
+        {
+            line += "  raining";
+        }
+        foreach (string effect in Menus.effects)
+        {
+            if (GameObject.Find(effect + "Effect(Clone)") != null)
+            {
+                line += "  effect " + effect;
+            }
+        }
+        Console.WriteLine(line);
+        foreach (GameObject animal in GameObject.FindGameObjectsWithTag(ConstantStrings.EnemyTag))
+        {
+            Console.WriteLine("animal " + animal.name + " at " + animal.transform.position + " " + (animal.GetComponent<Animator>().currentState ?? "-")
+                              + " health " + animal.GetComponent<AnimalController>().health);
+        }
         foreach (string tag in screenTags)
         {
             GameObject root = GameObject.FindWithTag(tag);
@@ -197,6 +222,12 @@ public static class HostGame
             {
                 Console.WriteLine("  " + label.name + ": " + label.text);
             }
+            line = "  buttons:";
+            foreach (tk2dUIItem button in root.GetComponentsInChildren<tk2dUIItem>())
+            {
+                line += " " + button.name;
+            }
+            Console.WriteLine(line);
             if (tag == "LockedMissionScreen")
             {
                 Console.WriteLine("  message: " + MissionScreenEventListner.textMsg);

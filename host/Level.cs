@@ -127,7 +127,7 @@ public static class Level
 
         // A shot pushes the target along (+x, +z) into the zone, which fails the mission.
         Build.Sphere("shootingTarget", level, "ShootingTarget", 20, 0.5f, 5, 0.5f).AddComponent<Rigidbody>();
-        Build.Sphere("missedShotZone", level, null, 23, 0.5f, 8, 1f).AddComponent<missionFailed>();
+        Build.Sphere("missedShotZone", level, null, 21.3f, 0.5f, 6.3f, 1f).AddComponent<missionFailed>();
 
         Build.Sphere("Ground", level, "Ground", 0, -10001, 0, 10000);
         Build.Sphere("Rock", level, "rock", -20, 0.5f, -2, 0.5f);

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public static class Menus
 {
-    static readonly string[] effects = { "Blood", "Dirt", "Concrete", "Water", "Explosion", "EnergyBubbles" };
+    public static readonly string[] effects = { "Blood", "Dirt", "Concrete", "Water", "Explosion", "EnergyBubbles" };
 
     public static void BuildScene()
     {
