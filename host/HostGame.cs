@@ -25,10 +25,10 @@ public static class HostGame
         MissionScreenEventListner.refillEnergy = false;
         SwitchScene.loadStoreMenu = false;
 
-        EngineHost.RegisterScene(sceneNames[0], Menus.BuildScene);
-        EngineHost.RegisterScene(sceneNames[1], Level.BuildScene);
-        Menus.RegisterPrefabs();
-        Level.RegisterPrefabs();
+        EngineHost.RegisterScene(sceneNames[0], MenusScene.BuildScene);
+        EngineHost.RegisterScene(sceneNames[1], LevelScene.BuildScene);
+        MenusScene.RegisterPrefabs();
+        LevelScene.RegisterPrefabs();
         foreach (GameManager.SoundState s in Enum.GetValues(typeof(GameManager.SoundState)))
         {
             EngineHost.RegisterAsset("Sounds/" + s, new AudioClip(s.ToString()));
@@ -48,6 +48,11 @@ public static class HostGame
             return true;
         }
         string arg = words.Length > 1 ? words[1] : null;
+        if (arg == null && words[0] != "quit" && words[0] != "show")
+        {
+            Console.WriteLine(Help);
+            return true;
+        }
         switch (words[0])
         {
             case "quit":
@@ -110,7 +115,7 @@ public static class HostGame
 
     static void Tap(string name)
     {
-        GameObject button = name == null ? null : GameObject.Find(name);
+        GameObject button = GameObject.Find(name);
         tk2dUIItem item = button == null ? null : button.GetComponent<tk2dUIItem>();
         if (item == null)
         {
@@ -132,8 +137,8 @@ public static class HostGame
             Console.WriteLine("no main camera");
             return;
         }
-        GameObject target = name == null ? null : GameObject.Find(name);
-        if (target == null && name != null)
+        GameObject target = GameObject.Find(name);
+        if (target == null)
         {
             target = NearestWithTag(name, cam.transform.position);
         }
@@ -185,7 +190,12 @@ public static class HostGame
         if (level == 1 && !ReferenceEquals(MissionManager.currentMission, null))
         {
             line += "  kills: " + MissionManager.currentMission.enemyKilled + "/" + MissionManager.currentMission.TotalEnemiesToKill
-                    + "  escaped: " + MissionManager.currentMission.numberOfEnemiesReachedDestination;
+                    + "  escaped: " + MissionManager.currentMission.numberOfEnemiesReachedDestination
+                    + (SoldierCameraCS.isZoomActive() ? "  zoomed" : "");
+        }
+        if (Time.timeScale == 0f)
+        {
+            line += "  paused";
         }
         Console.WriteLine(line);
         Console.WriteLine("purse: cash " + UserPrefs.totalCash + "  skulls " + UserPrefs.totalSkulls + "  energy " + UserPrefs.userEnergy
@@ -197,7 +207,7 @@ public static class HostGame
         {
             line += "  raining";
         }
-        foreach (string effect in Menus.effects)
+        foreach (string effect in MenusScene.effects)
         {
             if (GameObject.Find(effect + "Effect(Clone)") != null)
             {

@@ -4,7 +4,7 @@ using UnityEngine;
 /// Scene "MenusScene" and the menu prefabs under "Menus/", built in code as the editor would have
 /// saved them. Buttons are named as the listener fields they fill, so "tap playBtn" finds them.
 /// </summary>
-public static class Menus
+public static class MenusScene
 {
     public static readonly string[] effects = { "Blood", "Dirt", "Concrete", "Water", "Explosion", "EnergyBubbles" };
 
@@ -18,14 +18,16 @@ public static class Menus
         Build.Object("ScreenShot", null).AddComponent<ScreenShot>();
 
         GameObject backdrop = Build.Object("MainMenu3D", null, "MainMenu3D");
-        Level.Character("menuAnimal", backdrop, 0, 0, 20);
+        LevelScene.Character("menuAnimal", backdrop, 0, 0, 20);
         GameObject delayed = Build.Object("menuIntroAnimator", null);
         delayed.AddComponent<Animator>().enabled = false;
         delayed.AddComponent<DisableComponent>();
 
         GameObject menuCamera = Build.Object("MenuCamera", null, null, 0, 2, -20);
         menuCamera.AddComponent<Camera>();
-        menuCamera.AddComponent<PanCamera>().finalPostion = Build.Object("MenuCameraEnd", null, null, 10, 4, -5);
+        GameObject panEnd = Build.Object("MenuCameraEnd", null, null, 10, 4, -5);
+        panEnd.transform.localRotation = Quaternion.Euler(10, 30, 0);
+        menuCamera.AddComponent<PanCamera>().finalPostion = panEnd;
         Build.Object("loadingSpinner", null).AddComponent<LoadingRotation>();
     }
 

@@ -5,7 +5,7 @@ using UnityEngine;
 /// The player stands at the origin looking along +z; enemies walk away from him, the props stand
 /// off to the sides so that a ray toward an enemy meets nothing else.
 /// </summary>
-public static class Level
+public static class LevelScene
 {
     static readonly string[] enemies = { "Stickman_axe", "Stickman_knife", "StickmanBoss_bat", "StickmanCap_axe", "StickmanCap_knife" };
 
@@ -109,8 +109,8 @@ public static class Level
         Build.Object("DestinationPosition3", level, "DestinationPosition", 30, 0, 160);
         GameObject detour = Build.Object("DestinationPosition4", level, "DestinationPosition", -60, 0, 150);
 
-        // On the way from VisiblePosition2 to DestinationPosition2.
-        DestinationDivertDodge dodge = Build.Sphere("waypoint", level, null, 0, 1, 100, 1.5f).AddComponent<DestinationDivertDodge>();
+        // On the ground on the way from VisiblePosition2 to DestinationPosition2: only a body touches it.
+        DestinationDivertDodge dodge = Build.Sphere("waypoint", level, null, 0, 0, 100, 0.5f).AddComponent<DestinationDivertDodge>();
         dodge.destination = detour;
         dodge.afterDodgePose = MissionController.ActionPoseAnimal.RUN;
 
