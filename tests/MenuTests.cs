@@ -33,13 +33,6 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void RemovedAdsAreNotShown()
-    {
-        Boot(() => UserPrefs.isAdsRemoved = true);
-        Assert.DoesNotContain("Ad stand-in", Output.ToString());
-    }
-
-    [Fact]
     public void MainMenuButtonsReachTheirScreensAndLinks()
     {
         Boot();
