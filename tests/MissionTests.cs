@@ -149,10 +149,13 @@ public class MissionTests : GameTest
     }
 
     [Fact]
-    public void EnemiesThatEscapeFailTheMission()
+    public void EnemiesThatEscapeAreRelocatedAndFailTheMission()
     {
         StartHunt();
+        AnimalController[] animals = Enemies().Select(e => e.GetComponent<AnimalController>()).ToArray();
+        Transform[] first = animals.Select(a => a.destination).ToArray();
         Run("wait 150");
+        Assert.Contains(Enumerable.Range(0, animals.Length), i => animals[i].destination != first[i]);
         Assert.Equal(GameManager.GameState.LEVELFAIL, State);
         Assert.Equal(Constants.MISSION_FAIL_ENEMYESCAPED, MissionManager.missionFailedReason);
         Assert.True(MissionManager.currentMission.numberOfEnemiesReachedDestination >= 3);
