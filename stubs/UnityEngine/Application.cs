@@ -30,7 +30,6 @@ namespace UnityEngine
         }
 
         public static int loadedLevel { get; internal set; }
-        public static string loadedLevelName { get; internal set; }
 
         // The scene loads at the end of the frame.
         public static void LoadLevel(int index) => EngineHost.RequestLevel(index);
@@ -47,12 +46,6 @@ namespace UnityEngine
             return EngineHost.assets.TryGetValue(path, out asset) ? asset : null;
         }
 
-        public static Object Load(string path, Type systemTypeInstance)
-        {
-            Object asset = Load(path);
-            return systemTypeInstance.IsInstanceOfType(asset) ? asset : null;
-        }
-
         public static void UnloadUnusedAssets()
         {
         }
@@ -61,11 +54,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Console.WriteLine(message == null ? "Null" : message.ToString());
-
-        public static void LogWarning(object message)
-        {
-            Console.WriteLine("Warning: " + (message == null ? "Null" : message.ToString()));
-        }
 
         public static void LogError(object message)
         {

@@ -75,14 +75,6 @@ namespace UnityEngine
             }
             return EngineHost.StartRoutine(this, routine);
         }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null)
-                routine.done = true;
-        }
-
-        public void StopAllCoroutines() => EngineHost.StopRoutines(this);
     }
 
     // World position/rotation follow the parent chain; parent scale is ignored.

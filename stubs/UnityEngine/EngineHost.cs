@@ -60,7 +60,6 @@ namespace UnityEngine
             Random.Seed(0);
             Application.SetDataPath(dataPath);
             Application.loadedLevel = 0;
-            Application.loadedLevelName = "";
             PlayerPrefs.Forget();
         }
 
@@ -379,7 +378,6 @@ namespace UnityEngine
                 if (!go.destroyed && !go.keep && (object)go.transform.parent == null)
                     DestroyNow(go);
             Application.loadedLevel = index;
-            Application.loadedLevelName = sceneNames[index];
             Action builder = sceneBuilders[index];
             Build(() =>
             {

@@ -23,14 +23,12 @@ namespace UnityEngine
     {
         public float mass = 1f;
         public Vector3 velocity;
-        public bool isKinematic;
         public RigidbodyConstraints constraints;
 
         // Unity's default force mode: the force acts for one physics step.
         public void AddForce(Vector3 force)
         {
-            if (!isKinematic)
-                velocity += force * Time.fixedDeltaTime / mass;
+            velocity += force * Time.fixedDeltaTime / mass;
         }
 
         public void AddForce(float x, float y, float z) => AddForce(new Vector3(x, y, z));
@@ -167,7 +165,7 @@ namespace UnityEngine
                 if (go.destroyed || go.pending || !go.activeInHierarchy)
                     continue;
                 foreach (Component c in go.components)
-                    if (c is Rigidbody body && !body.isKinematic && body.velocity.sqrMagnitude > 0f)
+                    if (c is Rigidbody body && body.velocity.sqrMagnitude > 0f)
                         Move(body, dt);
             }
 
