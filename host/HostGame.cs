@@ -67,23 +67,15 @@ public static class HostGame
                 Tap(arg);
                 break;
             case "select":
-                tk2dUIDropDownMenu menu = UnityEngine.Object.FindObjectOfType<tk2dUIDropDownMenu>();
-                if (menu == null)
-                {
-                    Console.WriteLine("no active drop-down");
-                }
-                else
+                tk2dUIDropDownMenu menu = Active<tk2dUIDropDownMenu>("drop-down");
+                if (menu != null)
                 {
                     menu.SelectedItem = arg;
                 }
                 break;
             case "slide":
-                tk2dUIScrollbar slider = UnityEngine.Object.FindObjectOfType<tk2dUIScrollbar>();
-                if (slider == null)
-                {
-                    Console.WriteLine("no active slider");
-                }
-                else
+                tk2dUIScrollbar slider = Active<tk2dUIScrollbar>("slider");
+                if (slider != null)
                 {
                     slider.Value = ParseFloat(arg);
                 }
@@ -100,6 +92,19 @@ public static class HostGame
         }
         EngineHost.Step(EngineHost.FrameTime);
         return true;
+    }
+
+    /// <summary>
+    /// The active control of that type on the open screens, or null after saying there is none.
+    /// </summary>
+    static T Active<T>(string what) where T : UnityEngine.Object
+    {
+        T control = UnityEngine.Object.FindObjectOfType<T>();
+        if (control == null)
+        {
+            Console.WriteLine("no active " + what);
+        }
+        return control;
     }
 
     static float ParseFloat(string text)

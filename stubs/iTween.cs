@@ -176,7 +176,7 @@ public class iTween : MonoBehaviour
         {
             t = (float)(0.5 * (1.0 - Math.Cos(Math.PI * t)));
         }
-        Apply(new Vector3(from.x + (to.x - from.x) * t, from.y + (to.y - from.y) * t, from.z + (to.z - from.z) * t));
+        Apply(Vector3.Lerp(from, to, t));
     }
 
     Vector3 CurrentPosition()
