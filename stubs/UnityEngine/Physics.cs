@@ -140,16 +140,19 @@ namespace UnityEngine
             return found;
         }
 
-        static List<Collider> ActiveColliders()
+        static List<Collider> ActiveColliders() => ActiveComponents<Collider>().FindAll(c => c.enabled);
+
+        // The components of that type on the live, active objects.
+        static List<T> ActiveComponents<T>() where T : Component
         {
-            List<Collider> found = new List<Collider>();
+            List<T> found = new List<T>();
             foreach (GameObject go in EngineHost.objects)
             {
                 if (go.destroyed || go.pending || !go.activeInHierarchy)
                     continue;
                 foreach (Component c in go.components)
-                    if (c is Collider col && col.enabled)
-                        found.Add(col);
+                    if (c is T t)
+                        found.Add(t);
             }
             return found;
         }
@@ -160,14 +163,9 @@ namespace UnityEngine
         // spheres that starts to overlap (at least one side with a rigidbody, not the same body).
         internal static void Step(float dt)
         {
-            foreach (GameObject go in EngineHost.objects)
-            {
-                if (go.destroyed || go.pending || !go.activeInHierarchy)
-                    continue;
-                foreach (Component c in go.components)
-                    if (c is Rigidbody body && body.velocity.sqrMagnitude > 0f)
-                        Move(body, dt);
-            }
+            foreach (Rigidbody body in ActiveComponents<Rigidbody>())
+                if (body.velocity.sqrMagnitude > 0f)
+                    Move(body, dt);
 
             List<SphereCollider> spheres = new List<SphereCollider>();
             foreach (Collider c in ActiveColliders())
