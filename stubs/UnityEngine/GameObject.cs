@@ -125,10 +125,8 @@ namespace UnityEngine
 
         public static GameObject FindWithTag(string tag)
         {
-            foreach (GameObject go in EngineHost.objects)
-                if (!go.destroyed && go.tag == tag && go.activeInHierarchy)
-                    return go;
-            return null;
+            GameObject[] found = FindGameObjectsWithTag(tag);
+            return found.Length > 0 ? found[0] : null;
         }
 
         public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
