@@ -1,11 +1,10 @@
 using System;
-using System.IO;
 
 public static class Program
 {
     public static void Main(string[] args)
     {
-        HostGame.Boot(Environment.GetEnvironmentVariable("GAME_DATA_PATH") ?? Path.GetFullPath("data"));
+        HostGame.Boot(null);
         Console.WriteLine("Type commands, one a line (e.g. \"tap playBtn\", \"show\"). " + HostGame.Help);
         string line;
         while ((line = Console.ReadLine()) != null)

@@ -6,14 +6,8 @@ using AnimationController;
 /// </summary>
 public class CivilianController : MonoBehaviour
 {
-    public bool isDead;
-
     public void Animate(CharacterAnimationEnum state)
     {
         GetComponent<Animator>().Play(state.ToString());
-        if (state == CharacterAnimationEnum.DIE)
-        {
-            isDead = true;
-        }
     }
 }

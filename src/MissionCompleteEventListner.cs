@@ -1,6 +1,8 @@
 using UnityEngine;
 
-// The mission-complete screen is not in this code; only its flag, which the refill screen reads, is.
+/// <summary>
+/// The mission-complete screen is not in this code; only its flag, which the refill screen reads, is.
+/// </summary>
 public class MissionCompleteEventListner : MonoBehaviour
 {
     public static bool refillEnergy;

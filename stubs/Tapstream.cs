@@ -1,5 +1,5 @@
 // Stand-in for the Tapstream analytics SDK, written from its caller (TapStreamManager): Create only
-// records that a session was created; nothing is sent.
+// writes that a session was created; nothing is sent.
 using UnityEngine;
 
 public class Tapstream
@@ -8,11 +8,8 @@ public class Tapstream
     {
     }
 
-    public static bool SessionCreated;
-
     public static void Create(string accountName, string developerSecret, Config config)
     {
-        SessionCreated = true;
         Debug.Log("Tapstream stand-in: session created for " + accountName);
     }
 }

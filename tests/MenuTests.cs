@@ -12,7 +12,7 @@ public class MenuTests : GameTest
         Assert.Equal("20", Label("coinLabel"));
         Assert.Equal("1", Label("levelLabel"));
         Assert.Contains("Ad stand-in", Output.ToString());
-        Assert.True(Tapstream.SessionCreated);
+        Assert.Contains("Tapstream stand-in: session created", Output.ToString());
     }
 
     [Fact]

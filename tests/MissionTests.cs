@@ -195,7 +195,6 @@ public class MissionTests : GameTest
         StartHunt();
         Shoot(name);
         Assert.Equal("DIE", Find(name).GetComponent<Animator>().currentState);
-        Assert.True(Find(name).GetComponent<CivilianController>().isDead);
         Assert.Null(Find("controls"));
         Run("wait 2.6");
         Assert.Equal(GameManager.GameState.LEVELFAIL, State);

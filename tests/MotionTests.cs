@@ -56,7 +56,7 @@ public class MotionTests : GameTest
         for (int frame = 0; frame < 200; frame++)
         {
             Run("wait 0.02");
-            turned = Mathf.Max(turned, Find("transport").transform.localEulerAngles.y);
+            turned = System.Math.Max(turned, Find("transport").transform.eulerAngles.y);
         }
         Assert.Equal(90f, turned, 0);
         Run("wait 21");

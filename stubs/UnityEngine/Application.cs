@@ -69,10 +69,6 @@ namespace UnityEngine
                     Console.WriteLine(line.TrimEnd());
         }
 
-        public static void DrawRay(Vector3 start, Vector3 dir)
-        {
-        }
-
         public static void DrawRay(Vector3 start, Vector3 dir, Color color)
         {
         }

@@ -16,7 +16,7 @@ namespace UnityEngine
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         internal static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
         internal static HashSet<string> keysDown = new HashSet<string>();
-        internal static double gameTime, realTime;
+        internal static double gameTime;
 
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<KeyValuePair<Object, double>> destroyQueue = new List<KeyValuePair<Object, double>>();
@@ -52,7 +52,7 @@ namespace UnityEngine
             built.Clear();
             buildDepth = assetDepth = frame = 0;
             levelToLoad = -1;
-            gameTime = realTime = 0;
+            gameTime = 0;
             Time.timeScale = 1f;
             Time.fixedDeltaTime = FrameTime;
             Time.deltaTime = Time.unscaledDeltaTime = 0f;
@@ -105,7 +105,6 @@ namespace UnityEngine
             frame++;
             keysDown = keysNext;
             keysNext = new HashSet<string>();
-            realTime += FrameTime;
             gameTime += FrameTime * (double)Time.timeScale;
             Time.deltaTime = FrameTime * Time.timeScale;
             Time.unscaledDeltaTime = FrameTime;
@@ -220,6 +219,14 @@ namespace UnityEngine
             List<GameObject> tree = new List<GameObject>();
             CollectTree(go, tree);
             Activate(tree);
+        }
+
+        // The live objects that are active in the hierarchy, oldest first: what scene-wide lookups see.
+        internal static IEnumerable<GameObject> ActiveObjects()
+        {
+            foreach (GameObject go in objects)
+                if (!go.destroyed && go.activeInHierarchy)
+                    yield return go;
         }
 
         static void CollectTree(GameObject go, List<GameObject> tree)

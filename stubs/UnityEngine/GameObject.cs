@@ -117,8 +117,8 @@ namespace UnityEngine
 
         public static GameObject Find(string name)
         {
-            foreach (GameObject go in EngineHost.objects)
-                if (!go.destroyed && go.name == name && go.activeInHierarchy)
+            foreach (GameObject go in EngineHost.ActiveObjects())
+                if (go.name == name)
                     return go;
             return null;
         }
@@ -134,8 +134,8 @@ namespace UnityEngine
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
             List<GameObject> found = new List<GameObject>();
-            foreach (GameObject go in EngineHost.objects)
-                if (!go.destroyed && go.tag == tag && go.activeInHierarchy)
+            foreach (GameObject go in EngineHost.ActiveObjects())
+                if (go.tag == tag)
                     found.Add(go);
             return found.ToArray();
         }

@@ -15,10 +15,8 @@ namespace UnityEngine
         {
             get
             {
-                foreach (GameObject go in EngineHost.objects)
+                foreach (GameObject go in GameObject.FindGameObjectsWithTag("MainCamera"))
                 {
-                    if (go.destroyed || go.tag != "MainCamera" || !go.activeInHierarchy)
-                        continue;
                     Camera cam = go.GetComponent<Camera>();
                     if (cam != null && cam.enabled)
                         return cam;
@@ -48,7 +46,6 @@ namespace UnityEngine
     {
         public bool isPlaying { get; private set; }
         public void Play() => isPlaying = true;
-        public void Stop() => isPlaying = false;
     }
 
     public class AudioClip : Object
@@ -61,21 +58,15 @@ namespace UnityEngine
         public AudioClip clip;
         public bool loop;
         public bool mute;
-        public float volume = 1f;
         // Name of the clip last started by Play or PlayOneShot (for tests).
         public string lastPlayed;
-
-        public bool isPlaying { get; private set; }
 
         public void Play()
         {
             if (clip == null)
                 return;
-            isPlaying = true;
             lastPlayed = clip.name;
         }
-
-        public void Stop() => isPlaying = false;
 
         public void PlayOneShot(AudioClip clip)
         {
@@ -92,8 +83,7 @@ namespace UnityEngine
 
     public enum TextureFormat
     {
-        RGB24 = 3,
-        ARGB32 = 5
+        RGB24 = 3
     }
 
     // Pixels are kept as RGB bytes whatever the format.

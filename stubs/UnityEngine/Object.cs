@@ -45,8 +45,6 @@ namespace UnityEngine
             return !(a == b);
         }
 
-        public static implicit operator bool(Object o) => !IsNull(o);
-
         public static Object Instantiate(Object original)
         {
             return EngineHost.Instantiate(original, false, Vector3.zero, Quaternion.identity);
@@ -55,11 +53,6 @@ namespace UnityEngine
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
             return EngineHost.Instantiate(original, true, position, rotation);
-        }
-
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return (T)EngineHost.Instantiate(original, false, Vector3.zero, Quaternion.identity);
         }
 
         public static void Destroy(Object obj) => Destroy(obj, 0f);
@@ -71,7 +64,6 @@ namespace UnityEngine
         }
 
         public static void DestroyObject(Object obj) => Destroy(obj, 0f);
-        public static void DestroyObject(Object obj, float t) => Destroy(obj, t);
 
         // Keeps the root object of the target (a GameObject or a component's object) across LoadLevel.
         public static void DontDestroyOnLoad(Object target)
@@ -83,14 +75,10 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object
         {
-            foreach (GameObject go in EngineHost.objects)
-            {
-                if (go.destroyed || !go.activeInHierarchy)
-                    continue;
+            foreach (GameObject go in EngineHost.ActiveObjects())
                 foreach (Component c in go.components)
                     if (c is T found)
                         return found;
-            }
             return null;
         }
     }

@@ -7,16 +7,7 @@ namespace UnityEngine
 {
     public enum RigidbodyConstraints
     {
-        None = 0,
-        FreezePositionX = 2,
-        FreezePositionY = 4,
-        FreezePositionZ = 8,
-        FreezeRotationX = 16,
-        FreezeRotationY = 32,
-        FreezeRotationZ = 64,
-        FreezePosition = 14,
-        FreezeRotation = 112,
-        FreezeAll = 126
+        FreezeRotation = 112
     }
 
     public class Rigidbody : Component
@@ -113,9 +104,6 @@ namespace UnityEngine
         internal Collision(Collider other) => collider = other;
 
         public Collider collider { get; private set; }
-        public Rigidbody rigidbody => collider.attachedRigidbody;
-        public Transform transform => rigidbody != null ? rigidbody.transform : collider.transform;
-        public GameObject gameObject => collider.gameObject;
     }
 
     public static class Physics
@@ -146,14 +134,10 @@ namespace UnityEngine
         static List<T> ActiveComponents<T>() where T : Component
         {
             List<T> found = new List<T>();
-            foreach (GameObject go in EngineHost.objects)
-            {
-                if (go.destroyed || go.pending || !go.activeInHierarchy)
-                    continue;
+            foreach (GameObject go in EngineHost.ActiveObjects())
                 foreach (Component c in go.components)
                     if (c is T t)
                         found.Add(t);
-            }
             return found;
         }
 
@@ -211,10 +195,6 @@ namespace UnityEngine
         static void Move(Rigidbody body, float dt)
         {
             Vector3 v = body.velocity;
-            RigidbodyConstraints k = body.constraints;
-            if ((k & RigidbodyConstraints.FreezePositionX) != 0) v.x = 0f;
-            if ((k & RigidbodyConstraints.FreezePositionY) != 0) v.y = 0f;
-            if ((k & RigidbodyConstraints.FreezePositionZ) != 0) v.z = 0f;
             body.transform.position += v * dt;
             v *= 0.9f;
             body.velocity = v.sqrMagnitude < 0.0025f ? Vector3.zero : v;

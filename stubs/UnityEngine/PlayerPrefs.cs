@@ -30,10 +30,6 @@ namespace UnityEngine
         public static void SetFloat(string key, float value) { Values[key] = value; }
         public static void SetString(string key, string value) { Values[key] = value; }
 
-        public static int GetInt(string key) { return GetInt(key, 0); }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static string GetString(string key) { return GetString(key, ""); }
-
         public static int GetInt(string key, int defaultValue)
         {
             object v;
@@ -51,9 +47,6 @@ namespace UnityEngine
             object v;
             return Values.TryGetValue(key, out v) && v is string s ? s : defaultValue;
         }
-
-        public static bool HasKey(string key) => Values.ContainsKey(key);
-        public static void DeleteAll() => Values.Clear();
 
         public static void Save()
         {

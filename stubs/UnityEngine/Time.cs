@@ -7,7 +7,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float time => (float)EngineHost.gameTime;
-        public static float realtimeSinceStartup => (float)EngineHost.realTime;
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
         public static float timeScale { get; set; } = 1f;
