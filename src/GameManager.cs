@@ -21,7 +21,7 @@ public class GameManager : SingeltonBase<GameManager>
     }
 
     /// <summary>
-    /// The MUTE/UNMUTE values switch a source; every other value is a clip under "Sounds/".
+    /// The MUTE/UNMUTE values switch a source and save the switches; every other value is a clip under "Sounds/".
     /// </summary>
     public enum SoundState
     {
@@ -89,10 +89,12 @@ public class GameManager : SingeltonBase<GameManager>
             case SoundState.MUTESOUND:
             case SoundState.UNMUTESOUND:
                 soundSource.mute = state == SoundState.MUTESOUND;
+                UserPrefs.Save();
                 break;
             case SoundState.MUTEMUSIC:
             case SoundState.UNMUTEMUSIC:
                 musicSource.mute = state == SoundState.MUTEMUSIC;
+                UserPrefs.Save();
                 break;
             case SoundState.GAMEPLAYSOUND:
             case SoundState.THUNDERANDRAIN:
@@ -160,8 +162,12 @@ public class GameManager : SingeltonBase<GameManager>
         return true;
     }
 
+    /// <summary>
+    /// Fills energy to 100; the energy bar animates from the old value, as the refill screen's does.
+    /// </summary>
     public void RefillEnergy()
     {
+        GameObject.Find("energyBtn").GetComponent<EnergyEventListner>().SetEnergyBarWithAnimation(UserPrefs.userEnergy, 100);
         UserPrefs.userEnergy = 100;
         UserPrefs.Save();
     }

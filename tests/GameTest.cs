@@ -23,14 +23,22 @@ public abstract class GameTest : IDisposable
     /// </summary>
     protected void Boot(Action setup = null)
     {
-        HostGame.Boot(dataPath);
+        Restart();
         if (setup != null)
         {
             setup();
             UserPrefs.Save();
             Output.GetStringBuilder().Clear();
-            HostGame.Boot(dataPath);
+            Restart();
         }
+    }
+
+    /// <summary>
+    /// Quits and starts the program again on the same data, saving nothing on the way.
+    /// </summary>
+    protected void Restart()
+    {
+        HostGame.Boot(dataPath);
     }
 
     /// <summary>

@@ -115,6 +115,19 @@ public class MenuTests : GameTest
     }
 
     [Fact]
+    public void SoundAndMusicSwitchesSurviveARestart()
+    {
+        Boot();
+        Run("tap settingsBtn", "tap soundBtn", "tap musicBtn");
+        Restart();
+        AudioSource[] sources = GameManager.Instance.gameObject.GetComponentsInChildren<AudioSource>();
+        Assert.True(sources[0].mute && sources[1].mute);
+        Run("tap settingsBtn");
+        Assert.Equal("Sounds On", Label("soundsLabel"));
+        Assert.Equal("Music On", Label("musicLabel"));
+    }
+
+    [Fact]
     public void RemoveAdsStaysUnpaidUnlessTheStoreAnswersPaid()
     {
         Boot();

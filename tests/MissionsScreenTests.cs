@@ -113,7 +113,7 @@ public class MissionsScreenTests : GameTest
     }
 
     [Fact]
-    public void XpRaisesTheRankPaysItsRewardAndUnlocksEpisodeTwo()
+    public void XpRaisesTheRankPaysItsRewardUnlocksEpisodeTwoAndFillsTheEnergyBar()
     {
         BootOnMissionsScreen(() => { UserPrefs.totalXp = 500; UserPrefs.userEnergy = 30; });
         Assert.Equal(3, UserPrefs.levelNo);
@@ -126,6 +126,8 @@ public class MissionsScreenTests : GameTest
         Assert.Equal(100f, UserPrefs.userEnergy);
         Assert.Equal(GameManager.GameState.LEVELUP, State);
         Assert.Equal("2", Label("rewardLabel"));
+        Run("wait 1.1");
+        Assert.Equal(1f, Find("energyBar").transform.localScale.x, 3);
 
         Run("tap doneBtn");
         Assert.Null(GameObject.FindWithTag("LevelUpScreen"));
