@@ -26,15 +26,15 @@ public class DestinationDivertDodge : MonoBehaviour
     /// </summary>
     void OnCollisionEnter(Collision collision)
     {
-        // This is kept in a field, so a later collision during the wait replaces the animal the
-        // coroutine acts on.
+        // Each wait is handed its own collision, so a later arrival during the wait does not take
+        // over an earlier animal.
         collisionOnDest = collision;
         try
         {
             // This throws when the collider's root has no AnimalController, which sends grouped
             // animals to the catch path.
             collisionOnDest.collider.gameObject.transform.root.GetComponent<AnimalController>().animate(AnimationController.CharacterAnimationEnum.IDLE);
-            StartCoroutine(WaitBeforeMovingTowardsTarget());
+            StartCoroutine(WaitBeforeMovingTowardsTarget(collisionOnDest));
 
         }
         catch (System.Exception)
@@ -49,12 +49,12 @@ public class DestinationDivertDodge : MonoBehaviour
                 }
 
             }
-            StartCoroutine(WaitBeforeMovingTowardsTargetCatchPart());
+            StartCoroutine(WaitBeforeMovingTowardsTargetCatchPart(collisionOnDest));
 
         }
     }
 
-    IEnumerator WaitBeforeMovingTowardsTarget()
+    IEnumerator WaitBeforeMovingTowardsTarget(Collision collisionOnDest)
     {
         yield return new WaitForSeconds(timeToWait);
         // The controller is looked up again after the wait rather than reused from the collision.
@@ -71,7 +71,7 @@ public class DestinationDivertDodge : MonoBehaviour
         }
     }
 
-    IEnumerator WaitBeforeMovingTowardsTargetCatchPart()
+    IEnumerator WaitBeforeMovingTowardsTargetCatchPart(Collision collisionOnDest)
     {
         yield return new WaitForSeconds(timeToWait);
         foreach (AnimalController enemy in collisionOnDest.collider.gameObject.transform.root.GetComponentsInChildren<AnimalController>())

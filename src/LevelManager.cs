@@ -117,15 +117,15 @@ public class LevelManager : MonoBehaviour {
             UserPrefs.totalCash += levels[levelNo - 1 ].cash;
             UserPrefs.totalSkulls += levels[levelNo - 1 ].skulls;
 
-            // Ranks three and six each append one area to the unlocked list; this needs a
-            // MissionsScreen-tagged object present or the lookup fails.
-            if(levelNo == 3)
+            // Reaching or passing ranks three and six each appends one area to the unlocked list
+            // once; this needs a MissionsScreen-tagged object present or the lookup fails.
+            if(levelNo >= 3 && !MissionScreenEventListner.IsEpisodeUnlocked(2))
             {
                 UserPrefs.unlockedLevels[UserPrefs.unlockedLevelsCount] = 2;
                 UserPrefs.unlockedLevelsCount++;
                 GameObject.FindWithTag("MissionsScreen").GetComponent<MissionScreenEventListner>().SetLockedSpriteStatus();
             }
-            else if(levelNo == 6)
+            if(levelNo >= 6 && !MissionScreenEventListner.IsEpisodeUnlocked(3))
             {
                 UserPrefs.unlockedLevels[UserPrefs.unlockedLevelsCount] = 3;
                 UserPrefs.unlockedLevelsCount++;

@@ -14,6 +14,6 @@ public class LoadingRotation : MonoBehaviour
     {
         // The angle grows by rotationFactor every frame, so spin speed follows the frame rate.
         currentRotation += rotationFactor;
-        gameObject.transform.localRotation = Quaternion.Euler(0, 0, gameObject.transform.localRotation.z - currentRotation);
+        gameObject.transform.localRotation = Quaternion.Euler(0, 0, -currentRotation);
     }
 }

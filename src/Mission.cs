@@ -619,8 +619,9 @@ public class Mission : MonoBehaviour {
 
 	/// <summary>
 	/// ATTACK and IDLE stances both start the attack animation; any other stance uses RUNANDATTACK.
-	/// Standalone enemies always attack. One try covers both loops, so any exception, including
-	/// enemyVisible never having been filled, silently skips everything after it.
+	/// Standalone enemies always attack. Each loop has its own try, so an exception in the first,
+	/// such as enemyVisible never having been filled, is logged and the standalone enemies still
+	/// attack.
 	/// </summary>
 	public void activateAll(EnemyStartingStance stance)
 	{
@@ -633,13 +634,19 @@ public class Mission : MonoBehaviour {
 					enemyVisible [i].GetComponent<AnimalController> ().animate (AnimationController.CharacterAnimationEnum.RUNANDATTACK);
 				}
 			}
-
+		}
+		catch(Exception ex){
+			Debug.Log ("Exception caught in Mission.activateAll()");
+		}
+		try{
 			GameObject[] standAlone = GameObject.FindGameObjectsWithTag("Standalone");
 		for(int i = 0; i<standAlone.Length; i++)
 		{
 			standAlone[i].GetComponent<AnimalController>().animate(AnimationController.CharacterAnimationEnum.ATTACK); //Enemy will start attacking till the enemytime runs out
 		}}
-		catch(Exception ex){}
+		catch(Exception ex){
+			Debug.Log ("Exception caught in Mission.activateAll()");
+		}
 	}
 	public void toggleAimSensitivity(bool isZoom)
 	{

@@ -115,6 +115,9 @@ public class MissionScreenEventListner : MonoBehaviour
 				// The delay gives the energy deduction animation time to play before the menu
 				// switches.
 				StartCoroutine(LoadMissionWithDelay());
+				// OnDisable takes the buttons' handlers off, so a second tap during the delay does
+				// nothing; the coroutine runs on.
+				enabled = false;
 			}
 			else
 			{

@@ -166,9 +166,9 @@ public class SoldierCameraCS : MonoBehaviour {
 						}
 						MissionManager.IncrimentTotalHits();
 						
-						// Without an attached rigidbody, the empty object made here is what
-						// RunCharaters receives.
-						GameObject parentAnimal=new GameObject();
+						// Without an attached rigidbody, this camera's own object, which is no
+						// character, is what RunCharaters receives, so every character runs.
+						GameObject parentAnimal=gameObject;
 						if(hitPoint.collider.attachedRigidbody!=null) 
 							{
 								parentAnimal=hitPoint.collider.attachedRigidbody.gameObject;
@@ -196,9 +196,9 @@ public class SoldierCameraCS : MonoBehaviour {
 							SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.ENEMYDEATHSOUND);	//*****SOUND*****//
 						}			
 				}
-				// The else-if chain below hangs on this Head test, so every other tag, Body and
-				// Heart included, also reaches the final else.
-				if(hitPoint.collider.transform.tag==ConstantStrings.Head)	
+				// Head joins the Heart test's else-if chain, so a heart shot runs the characters
+				// once; Body and every other tag reach the final else.
+				else if(hitPoint.collider.transform.tag==ConstantStrings.Head)	
 				{		
 						hitTransformRef = hitPoint;
 						Debug.Log("Headshot");				
@@ -210,7 +210,7 @@ public class SoldierCameraCS : MonoBehaviour {
 					
 						MissionManager.IncrimentTotalHits();
 						
-						GameObject parentAnimal=new GameObject();
+						GameObject parentAnimal=gameObject;
 						if(hitPoint.collider.attachedRigidbody!=null) 
 							{
 								parentAnimal=hitPoint.collider.attachedRigidbody.gameObject;

@@ -22,13 +22,13 @@ public class TransportGameObject : MonoBehaviour
     /// </summary>
     private void RotateWithItween()
     {
-        iTween.RotateTo(gameObject, iTween.Hash("rotation", finalPostion.transform.localRotation, "isLocal", true, "time", GetTimeOnDistance(0.015f), "easeType", iTween.EaseType.linear, "onComplete", "MoveToStopRotaion", "onCompleteTarget", gameObject));
+        iTween.RotateTo(gameObject, iTween.Hash("rotation", finalPostion.transform.localRotation.eulerAngles, "isLocal", true, "time", GetTimeOnDistance(0.015f), "easeType", iTween.EaseType.linear, "onComplete", "MoveToStopRotaion", "onCompleteTarget", gameObject));
 
     }
 
     private void MoveToStopRotaion()
     {
-        iTween.RotateTo(gameObject, iTween.Hash("rotation", stopPostion.transform.localRotation, "isLocal", true, "time", GetTimeOnDistance(0.01f), "easeType", iTween.EaseType.linear, "onComplete", "MoveToStopPosition", "onCompleteTarget", gameObject));
+        iTween.RotateTo(gameObject, iTween.Hash("rotation", stopPostion.transform.localRotation.eulerAngles, "isLocal", true, "time", GetTimeOnDistance(0.01f), "easeType", iTween.EaseType.linear, "onComplete", "MoveToStopPosition", "onCompleteTarget", gameObject));
     }
 
     private void MoveToStopPosition()

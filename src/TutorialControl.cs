@@ -49,7 +49,8 @@ public class TutorialControl : SingeltonBase<TutorialControl>
     public static bool isInTutorial;
     public bool isWelcome = true;
     /// <summary>
-    /// Time.time when the current timed step began; each FixedUpdate threshold is measured from it.
+    /// Time.time when the current timed step began, or asked for the next; each FixedUpdate
+    /// threshold is measured from it.
     /// </summary>
     float time;
     /// <summary>
@@ -89,7 +90,9 @@ public class TutorialControl : SingeltonBase<TutorialControl>
     void FixedUpdate()
     {
         // Only a player who has not finished the tutorial starts it by itself, 1.5 s after Start.
-        // WELCOME then lasts 2.5 s and SWIPE 4 s, each counted from the step's own time stamp.
+        // WELCOME then lasts 2.5 s and SWIPE 4 s, each counted from the step's own time stamp. A
+        // timed step restarts its clock when it asks for the next, so it asks once in the 1 s the
+        // change takes to land.
         if (!UserPrefs.isTutorialCompleted && currentState == TutorialState.RESET && Time.time > time + 1.5f)
         {
             currentState = TutorialState.WELCOME;
@@ -98,14 +101,17 @@ public class TutorialControl : SingeltonBase<TutorialControl>
         }
         else if (currentState == TutorialState.WELCOME && Time.time > time + 2.5f)
         {
+            time = Time.time;
             SetState(TutorialState.SWIPE);
         }
         else if (currentState == TutorialState.SWIPE && Time.time > time + 4.0f)
         {
+            time = Time.time;
             SetState(TutorialState.ZOOM);
         }
         else if (currentState == TutorialState.FINDLION && Time.time > time + 2.0f)
         {
+            time = Time.time;
             SetState(TutorialState.BODYSHOT);
         }
         else if (isWelcome && isTutorialPlaying)

@@ -6,12 +6,12 @@ public class UpdateCashAndGold : MonoBehaviour
     public bool isGoldLabel;
     public bool isLevelLabel;
     /// <summary>
-    /// These snapshots are taken at construction, so the label is written only once its value
-    /// differs from them.
+    /// These snapshots start at -1, which no purse value holds, so the first Update writes the
+    /// label and later ones write it only when its value changes.
     /// </summary>
-    private int oldCashValue = UserPrefs.totalCash;
-    private int oldGoldValue = UserPrefs.totalSkulls;
-    private int oldLevelValue = UserPrefs.levelNo;
+    private int oldCashValue = -1;
+    private int oldGoldValue = -1;
+    private int oldLevelValue = -1;
 
     void Start()
     {

@@ -67,23 +67,14 @@ public class iTween : MonoBehaviour
     }
 
     /// <summary>
-    /// Turns to "rotation", given as euler angles or as a Quaternion, the shortest way on each axis.
+    /// Turns to "rotation", given as euler angles, the shortest way on each axis.
     /// </summary>
     public static void RotateTo(GameObject target, Hashtable args)
     {
         iTween tween = Launch(target, args, Kind.Rotate);
         tween.from = tween.CurrentRotation().eulerAngles;
-        Vector3 end;
-        if (args["rotation"] is Quaternion)
-        {
-            tween.endRotation = (Quaternion)args["rotation"];
-            end = tween.endRotation.eulerAngles;
-        }
-        else
-        {
-            end = (Vector3)args["rotation"];
-            tween.endRotation = Quaternion.Euler(end.x, end.y, end.z);
-        }
+        Vector3 end = (Vector3)args["rotation"];
+        tween.endRotation = Quaternion.Euler(end.x, end.y, end.z);
         tween.to = ShortestAngles(tween.from, end);
     }
 

@@ -185,6 +185,8 @@ public class MissionTests : GameTest
         Assert.True(Animal("tutorialLion").health <= 0);
         Assert.False(Animal("tutorialLion").softSpot.activeSelf);
         Assert.Equal(1, MissionManager.currentMission.enemyKilled);
+        // The characters run once, before the death sound, which is not played over.
+        Assert.Equal("ENEMYDEATHSOUND", GameManager.Instance.gameObject.GetComponentsInChildren<AudioSource>()[0].lastPlayed);
     }
 
     [Theory]
@@ -263,16 +265,21 @@ public class MissionTests : GameTest
     public void AnAnimalAtTheWaypointIdlesThenRunsOnToItsNewDestination()
     {
         StartHunt();
-        AnimalController animal = Enemies().Select(e => e.GetComponent<AnimalController>()).Single(a => a.destination.name == "DestinationPosition2");
+        AnimalController[] animals = Enemies().Select(e => e.GetComponent<AnimalController>()).ToArray();
+        AnimalController animal = animals.Single(a => a.destination.name == "DestinationPosition2");
         animal.transform.position = new Vector3(0, 0, 99.5f);
         Run("wait 0.2");
         Assert.Equal("IDLE", animal.GetComponent<Animator>().currentState);
         Vector3 waiting = animal.transform.position;
+        // A second animal arrives while the first still waits.
+        AnimalController second = animals.First(a => a != animal);
+        second.setDestination(animal.destination);
+        second.transform.position = new Vector3(0, 0, 100.5f);
         Run("wait 2.5");
         Assert.Equal(waiting, animal.transform.position);
         Run("wait 1");
-        Assert.Equal("RUN", animal.GetComponent<Animator>().currentState);
-        Assert.Equal("DestinationPosition4", animal.destination.name);
+        Assert.All(new[] { animal, second }, a => Assert.Equal("RUN", a.GetComponent<Animator>().currentState));
+        Assert.All(new[] { animal, second }, a => Assert.Equal("DestinationPosition4", a.destination.name));
     }
 
     [Fact]
@@ -288,6 +295,7 @@ public class MissionTests : GameTest
         Run("wait 7");
         Assert.Equal("Tap to zoom", Label("tutorialLabel"));
         Assert.Null(Find("fireBtn"));
+        Assert.Single(Output.ToString().Split('\n'), line => line.Contains("Tutorial:SwipeDone"));
 
         Run("tap zoomBtn", "wait 1.1");
         Assert.Equal("Slide to adjust zoom", Label("tutorialLabel"));

@@ -155,4 +155,14 @@ public class MissionsScreenTests : GameTest
         Run("wait 0.1");
         Assert.Equal(1600f / 2000f * 26f, Find("ProgressBar").transform.localScale.x, 3);
     }
+
+    [Fact]
+    public void ARankJumpUnlocksTheEpisodesOfTheRanksPassed()
+    {
+        BootOnMissionsScreen(() => { UserPrefs.levelNo = 2; UserPrefs.totalXp = 2100; });
+        Assert.Equal(7, UserPrefs.levelNo);
+        Assert.Equal(new int[] { 1, 2, 3 }, UserPrefs.unlockedLevels);
+        Assert.False(Locked(2));
+        Assert.False(Locked(3));
+    }
 }
