@@ -16,7 +16,7 @@ public class MainMenuEventListner : MonoBehaviour
     /// </summary>
     void Start()
     {
-        GameObject[] enemies = GameObject.FindGameObjectsWithTag("Character");
+        GameObject[] enemies = GameObject.FindGameObjectsWithTag(ConstantStrings.EnemyTag);
         foreach (GameObject enemy in enemies)
         {
             AnimalController animal = enemy.GetComponent<AnimalController>();

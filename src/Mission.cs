@@ -234,7 +234,7 @@ public class Mission : MonoBehaviour {
 		string newLevel = missionToLoad;
 		// The level is created before the tag lookups below so that they find its markers;
 		// FindGameObjectsWithTag only returns active objects.
-		GameObject currentLevelObject = (GameObject)UnityEngine.Object.Instantiate(levelPrefab, new Vector3(0, 0, 0), Quaternion.identity);
+		GameObject currentLevelObject = (GameObject)UnityEngine.Object.Instantiate(levelPrefab, Vector3.zero, Quaternion.identity);
 
 		// Find the best spot for our character :
 		playerPositionObj = GameObject.FindGameObjectWithTag("PlayerPosition"); //find player position
@@ -344,7 +344,7 @@ public class Mission : MonoBehaviour {
 		}
 
 		//find all characters loaded in the level
-		charactersInLoadedLevel = GameObject.FindGameObjectsWithTag ("Character");
+		charactersInLoadedLevel = GameObject.FindGameObjectsWithTag (ConstantStrings.EnemyTag);
 	}
 
 	/// <summary>
@@ -446,7 +446,7 @@ public class Mission : MonoBehaviour {
 			SingeltonBase<TutorialControl>.Instance.SetState (TutorialControl.TutorialState.SOFTSPOTSHOT);
 
 		}
-		GameObject[] charactersInLevel = GameObject.FindGameObjectsWithTag ("Character");
+		GameObject[] charactersInLevel = GameObject.FindGameObjectsWithTag (ConstantStrings.EnemyTag);
 		GameObject[] civilians = GameObject.FindGameObjectsWithTag (ConstantStrings.Civilian);
 		GameObject[] horses = GameObject.FindGameObjectsWithTag (ConstantStrings.Horse);
 		GameObject.FindWithTag("Hud").GetComponent<HudControl>().ShowAlertSprite();
@@ -608,7 +608,7 @@ public class Mission : MonoBehaviour {
 
 		if (numberOfEnemiesReachedDestination >= 3) {
 			Debug.Log ("=======Enemies have escaped=======");
-			MissionManager.missionFailedReason = "You missed the shot";
+			MissionManager.missionFailedReason = Constants.MISSION_FAIL_ENEMYESCAPED;
 			SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.LEVELFAIL);
 		}
 	}

@@ -132,11 +132,11 @@ public class MissionScreenEventListner : MonoBehaviour
 			OutOfSkullsScreenListner.callFromMission = true;
 			OutOfSkullsScreenListner.callFromStore = true;
 			// Episode 1 gets no message here, so textMsg keeps its previous value.
-			if(episodeNo == 2)
+			if(episodeNo == EPISODE_PRO)
 			{
 				textMsg = "Requires Level 3 XP";
 			}
-			else if(episodeNo == 3)
+			else if(episodeNo == EPISODE_TROPHY)
 			{
 				textMsg = "Requires Level 6 XP";
 			}
@@ -228,7 +228,7 @@ public class MissionScreenEventListner : MonoBehaviour
 		if(dropDownMenuStatus)
 		{
 			dropDownMenuStatus = false;
-			LoadMission(1);
+			LoadMission(EPISODE_SERIAL);
 		}
 		else
 		{

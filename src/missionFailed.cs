@@ -22,7 +22,7 @@ public class missionFailed : MonoBehaviour {
        // After the mission is complete, later hits are ignored and cannot fail it.
        if(!MissionManager.isMissionComplete)
        {
-          MissionManager.missionFailedReason = "You missed the shot";
+          MissionManager.missionFailedReason = Constants.MISSION_FAIL_ENEMYESCAPED;
           MissionManager.terminateMission();
        }	
 	}
