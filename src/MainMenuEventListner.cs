@@ -19,8 +19,7 @@ public class MainMenuEventListner : MonoBehaviour
         GameObject[] enemies = GameObject.FindGameObjectsWithTag(ConstantStrings.EnemyTag);
         foreach (GameObject enemy in enemies)
         {
-            AnimalController animal = enemy.GetComponent<AnimalController>();
-            animal.InitializeStandAloneEnemy();
+            enemy.GetComponent<AnimalController>().InitializeStandAloneEnemy();
         }
     }
     /// <summary>

@@ -231,10 +231,9 @@ public class Mission : MonoBehaviour {
 		enemyInvisibleStack = new Stack<GameObject>();
 
 		// Load the give level :
-		string newLevel = missionToLoad;
 		// The level is created before the tag lookups below so that they find its markers;
 		// FindGameObjectsWithTag only returns active objects.
-		GameObject currentLevelObject = (GameObject)UnityEngine.Object.Instantiate(levelPrefab, Vector3.zero, Quaternion.identity);
+		UnityEngine.Object.Instantiate(levelPrefab, Vector3.zero, Quaternion.identity);
 
 		// Find the best spot for our character :
 		playerPositionObj = GameObject.FindGameObjectWithTag("PlayerPosition"); //find player position
@@ -301,7 +300,7 @@ public class Mission : MonoBehaviour {
 				// Counts what is left after the visible spawns. E.g. a cap of 10 with 3 visible
 				// markers leaves 7; over 3 invisible markers that is 2 per marker with a remainder
 				// of 1.
-				int enemiesPerLocation = Mathf.FloorToInt (leftToSpawnOnMap / enemyInvisiblePos.Length);
+				int enemiesPerLocation = leftToSpawnOnMap / enemyInvisiblePos.Length;
 
 				// One extra disabled enemy is queued when the count does not divide evenly; it
 				// never uses the activation budget.
@@ -494,7 +493,7 @@ public class Mission : MonoBehaviour {
 		yield return new WaitForSeconds (3.5f);
 		// Integer Random.Range excludes the upper bound, giving 0 to Length - 1. With no
 		// InvisiblePosition markers it returns 0 and the index throws.
-		int randomNumber = (int)Mathf.Floor(UnityEngine.Random.Range (0, enemyInvisiblePos.Length));
+		int randomNumber = UnityEngine.Random.Range (0, enemyInvisiblePos.Length);
 
 		//Now set the top of stacked animal at the shotdown one
 		diedEnemy.transform.position  = enemyInvisiblePos [randomNumber].transform.position;
@@ -567,8 +566,7 @@ public class Mission : MonoBehaviour {
 	/// Returns 1 to maxValue inclusive; e.g. 5 gives 1 to 5.
 	/// </summary>
 	private int getRandomNumber(int maxValue) {
-		int randomMod = (int)UnityEngine.Mathf.Floor(UnityEngine.Random.Range(1, maxValue + 1));
-		return randomMod;
+		return UnityEngine.Random.Range(1, maxValue + 1);
 	}
 
 	/// <summary>
@@ -582,8 +580,7 @@ public class Mission : MonoBehaviour {
 		int randomModulo = 0;
 		while(enemyDestinationPos[randomModulo].transform.position == enemy.GetComponent<AnimalController>().getDestination().position)
 		{
-			Vector3 oldDestination = enemyDestinationPos[randomModulo].transform.position;
-			randomModulo = (int)Mathf.Floor (UnityEngine.Random.Range (0, totalDestinationPositions));
+			randomModulo = UnityEngine.Random.Range (0, totalDestinationPositions);
 			Debug.Log ("Relocating at position" + randomModulo);
 		}
 		enemy.GetComponent<AnimalController>().setDestination(enemyDestinationPos[randomModulo].transform);

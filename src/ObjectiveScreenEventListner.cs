@@ -135,9 +135,7 @@ public class ObjectiveScreenEventListner : MonoBehaviour {
 
 		GameObject.FindWithTag("ObjectiveScreenCamera").SetActive(false);
 
-		GameObject[] animalList = MissionManager.currentMission.charactersInLoadedLevel;
-
-		foreach(GameObject obj in animalList)
+		foreach(GameObject obj in MissionManager.currentMission.charactersInLoadedLevel)
 		{
 			obj.GetComponent<AnimalController>().InitializeStandAloneEnemy();
 		}

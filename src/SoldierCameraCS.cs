@@ -306,7 +306,7 @@ public class SoldierCameraCS : MonoBehaviour {
 				
 				if(hitPoint.collider.transform.tag == ConstantStrings.Rock)			//***ROCK PARTICLE***//
 				{
-						GameObject RockRef= (GameObject)Instantiate(concreteParticles,hitPoint.point,Quaternion.Euler(0,90,0));
+						Instantiate(concreteParticles,hitPoint.point,Quaternion.Euler(0,90,0));
 				}
 				
 				if(hitPoint.collider.transform.tag == ConstantStrings.Water)		//***WATER PARTICLE***//

@@ -192,8 +192,6 @@ namespace UnityEngine
         public const float Deg2Rad = PI / 180f;
 
         public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
-        public static float Floor(float f) { return (float)Math.Floor(f); }
-        public static int FloorToInt(float f) { return (int)Math.Floor(f); }
         // .5 goes to the even number, as Unity does.
         public static float Round(float f) { return (float)Math.Round(f); }
         public static int RoundToInt(float f) { return (int)Math.Round(f); }
