@@ -506,22 +506,22 @@ public class Mission : MonoBehaviour {
 	/// the health argument; every call lowers leftToSpawnOnMap.
 	/// </summary>
 	private GameObject instantiateRandomEnemy(GameObject enemyPosition, AnimationEnums.EnemySpeed speed, AnimationEnums.EnemyHealth health) {
-		int randomModuloFive = 1;
+		int enemyVariation = 1;
 
 
 		if (type1EnemyCount < totalType1Enemies) {
 			// Integer range excludes the maximum: this gives 1 or 2, and the one below gives 4 or
 			// 5.
-			randomModuloFive = UnityEngine.Random.Range (1, 3);
+			enemyVariation = UnityEngine.Random.Range (1, 3);
 		} else if (type2EnemyCount < totalType2Enemies) {
-			randomModuloFive = UnityEngine.Random.Range (4, 6);
+			enemyVariation = UnityEngine.Random.Range (4, 6);
 		} else if (type3EnemyCount < totalType3Enemies) {
-			randomModuloFive = 3;
+			enemyVariation = 3;
 		}
 		string newEnemyType = string.Empty;
 
 		UnityEngine.GameObject newEnemy = null;
-		switch(randomModuloFive) {
+		switch(enemyVariation) {
 		case 1:
 			newEnemyType = "Stickman_axe";
 			// Prefabs are loaded by these exact names from a Resources folder.
@@ -577,13 +577,13 @@ public class Mission : MonoBehaviour {
 	public void relocate(GameObject enemy)
 	{
 		int totalDestinationPositions = enemyDestinationPos.Length;
-		int randomModulo = 0;
-		while(enemyDestinationPos[randomModulo].transform.position == enemy.GetComponent<AnimalController>().getDestination().position)
+		int destinationIndex = 0;
+		while(enemyDestinationPos[destinationIndex].transform.position == enemy.GetComponent<AnimalController>().getDestination().position)
 		{
-			randomModulo = UnityEngine.Random.Range (0, totalDestinationPositions);
-			Debug.Log ("Relocating at position" + randomModulo);
+			destinationIndex = UnityEngine.Random.Range (0, totalDestinationPositions);
+			Debug.Log ("Relocating at position" + destinationIndex);
 		}
-		enemy.GetComponent<AnimalController>().setDestination(enemyDestinationPos[randomModulo].transform);
+		enemy.GetComponent<AnimalController>().setDestination(enemyDestinationPos[destinationIndex].transform);
 		enemy.GetComponent<AnimalController>().isRelocating = false;
 	}
 

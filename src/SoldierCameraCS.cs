@@ -120,7 +120,7 @@ public class SoldierCameraCS : MonoBehaviour {
 				{
 					// The HIT animation is skipped while an enemy attacks; blood, sound and the
 					// hit count still follow.
-					if(MissionManager.isEnemyAttacking==false)					//--ATTACK INTEGRATION--//
+					if(MissionManager.isEnemyAttacking==false)
 					{
 							hitTransformRef = hitPoint; 
 							Debug.Log("hitting");
